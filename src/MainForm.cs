@@ -212,6 +212,24 @@ namespace ProfileTester
 
         private void TurnScreensOffToolStripMenuItemClick(object sender, EventArgs e)
         {
+            if (_turnScreensOffToolStripMenuItem.Checked)
+            {
+                _turnScreensOffToolStripMenuItem.Checked = false;
+                _deviceUserControl.TurnScreensOff(false);
+            }
+            else
+            {
+                _turnScreensOffToolStripMenuItem.Checked = true;
+                _deviceUserControl.TurnScreensOff(true);
+            }
+        }
+
+        /// <summary>
+        /// Closes the main window as its close box does, so MainFormFormClosing stops the workers.
+        /// </summary>
+        private void ExitToolStripMenuItemClick(object sender, EventArgs e)
+        {
+            Close();
         }
 
         protected override void Dispose(bool disposing)
@@ -303,6 +321,7 @@ namespace ProfileTester
             this._exitToolStripMenuItem.Name = "_exitToolStripMenuItem";
             this._exitToolStripMenuItem.Size = new System.Drawing.Size(116, 22);
             this._exitToolStripMenuItem.Text = "E&xit";
+            this._exitToolStripMenuItem.Click += new System.EventHandler(this.ExitToolStripMenuItemClick);
             // 
             // _viewToolStripMenuItem
             // 

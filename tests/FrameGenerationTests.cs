@@ -1,0 +1,116 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Linq;
+using System.Threading;
+using SimTargetManagement.Core;
+using Xunit;
+
+namespace ProfileTester.Tests
+{
+    /// <summary>
+    /// The rules that frame generation rests on: the frames' colours and pixels, the order in which
+    /// a worker plays them, and its stats over the newest Sample Size frames.
+    /// </summary>
+    public class FrameGenerationTests
+    {
+        private static Color PixelAt(ScreenUpdateEventArgs frame, int x, int y)
+        {
+            int offset = y * frame.Stride + x * 4;
+            return Color.FromArgb(frame.BitArray[offset + 2], frame.BitArray[offset + 1], frame.BitArray[offset]);
+        }
+
+        [Fact]
+        public void CreateFramesStepsEachChannelFromStartTowardsEnd()
+        {
+            List<ScreenUpdateEventArgs> frames = FrameGenerationThreadArgs.CreateFrames(
+                Color.FromArgb(0, 200, 10), Color.FromArgb(100, 0, 20), 4, 3, 5, PixelFormat.Format32bppRgb, 90, ScreenClsid.Screen3);
+
+            // Steps of 25, -50 and 2.5; halves round to the even neighbour (12.5 to 12, 17.5 to 18).
+            Assert.Equal(new[] { Color.FromArgb(0, 200, 10), Color.FromArgb(25, 150, 12), Color.FromArgb(50, 100, 15), Color.FromArgb(75, 50, 18) },
+                frames.Select(frame => PixelAt(frame, 4, 2)));
+            Assert.All(frames, frame =>
+            {
+                Assert.Equal(5, frame.Width);
+                Assert.Equal(3, frame.Height);
+                Assert.Equal(90, frame.Rotation);
+                Assert.Equal(ScreenClsid.Screen3, frame.ScreenClsid);
+            });
+            Assert.Empty(FrameGenerationThreadArgs.CreateFrames(Color.Red, Color.Blue, 0, 3, 5, PixelFormat.Format32bppRgb, 0, ScreenClsid.Screen1));
+        }
+
+        [Fact]
+        public void GeneratedFramesHoldEveryPixelInRowsOfStrideBytes()
+        {
+            ScreenUpdateEventArgs frame = FrameGenerationThreadArgs.GenerateFrameArgs(7, 3, PixelFormat.Format32bppRgb, 180, Color.FromArgb(1, 2, 3), ScreenClsid.Screen2);
+            Assert.Equal(28, frame.Stride);
+            Assert.Equal(28 * 3, frame.BitArray.Length);
+            for (int y = 0; y < 3; y++)
+                for (int x = 0; x < 7; x++)
+                    Assert.Equal(Color.FromArgb(1, 2, 3), PixelAt(frame, x, y));
+
+            List<ScreenUpdateEventArgs> random = FrameGenerationThreadArgs.CreateRandomFrames(2, 3, 7, PixelFormat.Format32bppRgb, 270, ScreenClsid.Screen4);
+            Assert.Equal(2, random.Count);
+            Assert.All(random, randomFrame =>
+            {
+                Assert.Equal(7, randomFrame.Width);
+                Assert.Equal(3, randomFrame.Height);
+                Assert.Equal(28, randomFrame.Stride);
+                Assert.Equal(28 * 3, randomFrame.BitArray.Length);
+            });
+            Assert.True(random[0].BitArray.Distinct().Count() > 2);
+        }
+
+        [Fact]
+        public void WorkerPlaysFramesBackAndForth()
+        {
+            List<ScreenUpdateEventArgs> frames = FrameGenerationThreadArgs.CreateFrames(Color.Red, Color.Blue, 4, 1, 1, PixelFormat.Format32bppRgb, 0, ScreenClsid.Screen1);
+            var played = new List<int>();
+            var worker = new FrameGenerationThread();
+            worker.FrameReady += (sender, e) =>
+            {
+                lock (played)
+                {
+                    played.Add(frames.IndexOf(e));
+                    if (played.Count == 10)
+                        worker.Stop();
+                }
+            };
+
+            worker.Start(0, 3, frames);
+            Assert.True(SpinWait.SpinUntil(() => !worker.Running, 10000));
+
+            Assert.Equal(new[] { 0, 1, 2, 3, 2, 1, 0, 1, 2, 3 }, played.Take(10));
+        }
+
+        [Fact]
+        public void StatsCoverTheNewestSampleSizeFrames()
+        {
+            List<ScreenUpdateEventArgs> frames = FrameGenerationThreadArgs.CreateFrames(Color.Red, Color.Blue, 2, 1, 1, PixelFormat.Format32bppRgb, 0, ScreenClsid.Screen1);
+            var stats = new List<RenderingStatsEventArgs>();
+            int framesReady = 0;
+            var worker = new FrameGenerationThread();
+            // The first two frames take 100 ms to render, the rest no time.
+            worker.FrameReady += (sender, e) =>
+            {
+                if (++framesReady <= 2)
+                    Thread.Sleep(100);
+            };
+            worker.RenderingStatsUpdated += (sender, e) =>
+            {
+                stats.Add(e);
+                if (stats.Count == 6)
+                    worker.Stop();
+            };
+
+            worker.Start(20, 2, frames);
+            Assert.True(SpinWait.SpinUntil(() => !worker.Running, 10000));
+
+            Assert.True(double.IsPositiveInfinity(stats[0].FrameRate));
+            Assert.InRange(stats[1].Latency, 95, 200);
+            // Two starts at least 20 ms apart: at most 2 / 20 ms = 100 frames a second.
+            Assert.InRange(stats[5].FrameRate, 1, 100);
+            Assert.InRange(stats[5].Latency, 0, 10);
+        }
+    }
+}
