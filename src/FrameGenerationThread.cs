@@ -112,10 +112,10 @@ namespace ProfileTester
 					}
 					// Calculate rendering frequency (hz)
 					z = startTimes[startTimes.Count-1] - startTimes[0];
-					// This gives starts per second across the window. For example, 10 starts
-					// spanning 5,000,000 ticks give 10 / 5e6 * 1e7 = 20 Hz. On the first frame the
-					// span is zero, so this double division yields infinity rather than throwing.
-					double z1 = startTimes.Count / z * 10000000;
+					// This gives intervals per second across the window. For example, 10 starts
+					// spanning 5,000,000 ticks hold 9 intervals and give 9 / 5e6 * 1e7 = 18 Hz. On the
+					// first frame both are zero, so this double division yields NaN rather than throwing.
+					double z1 = (startTimes.Count - 1) / z * 10000000;
 
 					double z2 = 0;
 					foreach (double d in frameRenderTime)
@@ -127,13 +127,13 @@ namespace ProfileTester
 					OnRenderingStatsUpdated(new RenderingStatsEventArgs(z1, z2));
 
 					// Ping-pong order shows each end frame once per pass. With four frames the
-					// index runs 0,1,2,3,2,1,0,1,...
+					// index runs 0,1,2,3,2,1,0,1,... and a single frame is played again and again.
 					if (forward)
 					{
 						currentFrameIndex++;
 						if (currentFrameIndex >= args.Frames.Count)
 						{
-							currentFrameIndex -= 2;
+							currentFrameIndex = Math.Max(currentFrameIndex - 2, 0);
 							forward = false;
 						}
 					}
@@ -142,7 +142,7 @@ namespace ProfileTester
 						currentFrameIndex--;
 						if (currentFrameIndex < 0)
 						{
-							currentFrameIndex = 1;
+							currentFrameIndex = Math.Min(1, args.Frames.Count - 1);
 							forward = true;
 						}
 					}

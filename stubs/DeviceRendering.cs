@@ -184,6 +184,20 @@ namespace DeviceRendering
                 SendSimulatorStringEvent(this, new SimulatorStringEventArgs { EventCode = DeviceEventCode.Click, EventString = string.Format("{0},{1}", e.X, e.Y) });
         }
 
+        /// <summary>
+        /// The device takes every key and character while it has the focus, arrow keys and menu
+        /// mnemonics included.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return true;
+        }
+
+        protected override bool IsInputChar(char charCode)
+        {
+            return true;
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);

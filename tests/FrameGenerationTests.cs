@@ -61,10 +61,9 @@ namespace ProfileTester.Tests
             Assert.True(random[0].BitArray.Distinct().Count() > 2);
         }
 
-        [Fact]
-        public void WorkerPlaysFramesBackAndForth()
+        private static List<int> Play(int frameCount, int playCount)
         {
-            List<ScreenUpdateEventArgs> frames = FrameGenerationThreadArgs.CreateFrames(Color.Red, Color.Blue, 4, 1, 1, PixelFormat.Format32bppRgb, 0, ScreenClsid.Screen1);
+            List<ScreenUpdateEventArgs> frames = FrameGenerationThreadArgs.CreateFrames(Color.Red, Color.Blue, frameCount, 1, 1, PixelFormat.Format32bppRgb, 0, ScreenClsid.Screen1);
             var played = new List<int>();
             var worker = new FrameGenerationThread();
             worker.FrameReady += (sender, e) =>
@@ -72,15 +71,21 @@ namespace ProfileTester.Tests
                 lock (played)
                 {
                     played.Add(frames.IndexOf(e));
-                    if (played.Count == 10)
+                    if (played.Count == playCount)
                         worker.Stop();
                 }
             };
 
             worker.Start(0, 3, frames);
             Assert.True(SpinWait.SpinUntil(() => !worker.Running, 10000));
+            return played.Take(playCount).ToList();
+        }
 
-            Assert.Equal(new[] { 0, 1, 2, 3, 2, 1, 0, 1, 2, 3 }, played.Take(10));
+        [Fact]
+        public void WorkerPlaysFramesBackAndForth()
+        {
+            Assert.Equal(new[] { 0, 1, 2, 3, 2, 1, 0, 1, 2, 3 }, Play(4, 10));
+            Assert.Equal(new[] { 0, 0, 0, 0, 0 }, Play(1, 5));
         }
 
         [Fact]
@@ -103,13 +108,16 @@ namespace ProfileTester.Tests
                     worker.Stop();
             };
 
-            worker.Start(20, 2, frames);
+            worker.Start(0, 2, frames);
             Assert.True(SpinWait.SpinUntil(() => !worker.Running, 10000));
 
-            Assert.True(double.IsPositiveInfinity(stats[0].FrameRate));
+            Assert.True(double.IsNaN(stats[0].FrameRate));
+            // One interval of at least 100 ms between two starts: at most 10 a second, where
+            // starts / span would give about 20.
+            Assert.InRange(stats[1].FrameRate, 5, 10.1);
             Assert.InRange(stats[1].Latency, 95, 200);
-            // Two starts at least 20 ms apart: at most 2 / 20 ms = 100 frames a second.
-            Assert.InRange(stats[5].FrameRate, 1, 100);
+            // Two starts with nothing between them, once the slow frames have left the window.
+            Assert.True(stats[5].FrameRate > 50);
             Assert.InRange(stats[5].Latency, 0, 10);
         }
     }
