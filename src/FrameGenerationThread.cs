@@ -155,17 +155,21 @@ namespace ProfileTester
 
 		protected void OnFrameReady(ScreenUpdateEventArgs e)
 		{
-			if (FrameReady != null)
+			// Both methods raise a copy, because the UI thread may take the last handler away
+			// between the check and the call.
+			ScreenUpdateEventHandler frameReady = FrameReady;
+			if (frameReady != null)
 			{
-				FrameReady(this, e);
+				frameReady(this, e);
 			}
 		}
 
 		protected void OnRenderingStatsUpdated(RenderingStatsEventArgs e)
 		{
-			if (RenderingStatsUpdated != null)
+			RenderingStatsEventHandler renderingStatsUpdated = RenderingStatsUpdated;
+			if (renderingStatsUpdated != null)
 			{
-				RenderingStatsUpdated(this, e);
+				renderingStatsUpdated(this, e);
 			}
 		}
 	}
@@ -247,11 +251,12 @@ namespace ProfileTester
 			// Scan0 is only valid while the bits are locked, so the copy must come before
 			// unlocking.
 			bitmap.UnlockBits(bitmapData);
+			bitmap.Dispose();
 
 			eventArgs.Height = height;
 			eventArgs.Width = width;
 			eventArgs.Rotation = rotation;
-			eventArgs.Stride = width * 4;
+			eventArgs.Stride = bitmapData.Stride;
 			eventArgs.ScreenClsid = screenClsid;
 
 			return eventArgs;
@@ -297,11 +302,12 @@ namespace ProfileTester
 			eventArgs.BitArray = new byte[numBytes];
 			System.Runtime.InteropServices.Marshal.Copy(bitmapData.Scan0, eventArgs.BitArray, 0, numBytes);
 			bitmap.UnlockBits(bitmapData);
+			bitmap.Dispose();
 
 			eventArgs.Height = height;
 			eventArgs.Width = width;
 			eventArgs.Rotation = rotation;
-			eventArgs.Stride = width * 4;
+			eventArgs.Stride = bitmapData.Stride;
 			eventArgs.ScreenClsid = screenClsid;
 
 			return eventArgs;

@@ -155,10 +155,12 @@ namespace ProfileTester
         {
             if (DeviceUserControl != null)
             {
-                // Convert.ToInt32 throws FormatException on non-numeric or empty text, and nothing
-                // here catches it.
-                int width = Convert.ToInt32(_widthTextBox.Text);
-                int height = Convert.ToInt32(_heightTextBox.Text);
+                int width;
+                int height;
+                if (!ReadNumber(_widthLabel, _widthTextBox, 1, out width) || !ReadNumber(_heightLabel, _heightTextBox, 1, out height))
+                {
+                    return;
+                }
                 // The list items are 0, 90, 180 and 270 in that order, so the index maps directly
                 // to degrees. For example, index 3 gives 270.
                 int rotation = _rotationComboBox.SelectedIndex * 90;
@@ -176,12 +178,20 @@ namespace ProfileTester
                 if (!FrameGenerationThread.Running)
                 {
                     // set up a list of frames to loop over
-                    int numFrames = Convert.ToInt32(_numFramesTextBox.Text);
-                    int delay = Convert.ToInt32(_frameDelayTextBox.Text);
-                    int width = Convert.ToInt32(_widthTextBox.Text);
-                    int height = Convert.ToInt32(_heightTextBox.Text);
+                    int numFrames;
+                    int delay;
+                    int width;
+                    int height;
+                    int sampleSize;
+                    // The worker indexes its frame list and its window of starts, so both need at
+                    // least one entry; the delay is a wait of 0 ms or more.
+                    if (!ReadNumber(_numFramesLabel, _numFramesTextBox, 1, out numFrames) || !ReadNumber(_frameDelayLabel, _frameDelayTextBox, 0, out delay)
+                        || !ReadNumber(_widthLabel, _widthTextBox, 1, out width) || !ReadNumber(_heightLabel, _heightTextBox, 1, out height)
+                        || !ReadNumber(_sampleSizeLabel, _sampleSizeTextBox, 1, out sampleSize))
+                    {
+                        return;
+                    }
                     int rotation = _rotationComboBox.SelectedIndex * 90;
-                    int sampleSize = Convert.ToInt32(_sampleSizeTextBox.Text);
                     List<ScreenUpdateEventArgs> generatedArgs = null;
                     if (_colorRadioButton.Checked)
                     {
@@ -213,6 +223,20 @@ namespace ProfileTester
         }
 
         #endregion
+
+        /// <summary>
+        /// Reads a whole number of at least minimum from the text box. Otherwise it tells the user
+        /// which box, by its label, is wrong and returns false.
+        /// </summary>
+        bool ReadNumber(Label label, TextBox textBox, int minimum, out int value)
+        {
+            if (Int32.TryParse(textBox.Text, out value) && value >= minimum)
+            {
+                return true;
+            }
+            MessageBox.Show(String.Format("{0} must be a whole number of at least {1}.", label.Text, minimum));
+            return false;
+        }
 
         /// <summary>
         /// Despite its name, the local "running" is true when no thread is streaming, meaning the
@@ -279,7 +303,14 @@ namespace ProfileTester
                 // thread and blocks the worker until the text boxes are updated.
                 if (_latencyTextBox.InvokeRequired)
                 {
-                    Invoke(_updateStatsDelegate, frameRate, latency);
+                    try
+                    {
+                        Invoke(_updateStatsDelegate, frameRate, latency);
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The control was disposed, or lost its window, after the check above.
+                    }
                 }
                 else
                 {

@@ -59,6 +59,10 @@ namespace ProfileTester.Tests
                 Assert.Equal(28 * 3, randomFrame.BitArray.Length);
             });
             Assert.True(random[0].BitArray.Distinct().Count() > 2);
+
+            // A 24 bpp row of 5 pixels takes 15 bytes, padded to 16.
+            Assert.Equal(16, FrameGenerationThreadArgs.GenerateFrameArgs(5, 2, PixelFormat.Format24bppRgb, 0, Color.Red, ScreenClsid.Screen1).Stride);
+            Assert.Equal(16, FrameGenerationThreadArgs.GenerateRandomFrameArgs(5, 2, PixelFormat.Format24bppRgb, 0, ScreenClsid.Screen1).Stride);
         }
 
         private static List<int> Play(int frameCount, int playCount)

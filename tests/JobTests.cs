@@ -97,23 +97,7 @@ namespace ProfileTester.Tests
             Assert.Equal(new Size(64, 48), _device.NativeSize);
 
             File.Delete(Path.Combine(_library, "a.xml"));
-            string message = null;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (sender, e) =>
-            {
-                Form messageBox = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
-                if (messageBox != null)
-                {
-                    timer.Stop();
-                    message = (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
-                    messageBox.Close();
-                }
-            };
-            timer.Start();
-            ProfileCombo.SelectedItem = "Wide";
-            timer.Dispose();
-
-            Assert.Equal("Unable to find profile \"Wide\"", message);
+            Assert.Equal("Unable to find profile \"Wide\"", Ui.CloseMessageBox(() => ProfileCombo.SelectedItem = "Wide"));
             Assert.Equal(Size.Empty, _device.NativeSize);
             Assert.False(_mainForm.IsDisposed);
         }
@@ -246,6 +230,12 @@ namespace ProfileTester.Tests
             AssertColor(Color.Lime, DevicePixel(59, 29));
             Assert.NotEqual(Color.Lime.ToArgb(), DevicePixel(60, 5).ToArgb());
             Assert.NotEqual(Color.Lime.ToArgb(), DevicePixel(45, 30).ToArgb());
+
+            // A box that holds no whole number is named in a message, and no frame is sent.
+            Ui.Find<TextBox>(screen2, "_widthTextBox").Text = "";
+            Ui.Find<PictureBox>(screen2, "_singleFrameColorPictureBox").BackColor = Color.Blue;
+            Assert.Equal("Width must be a whole number of at least 1.", Ui.CloseMessageBox(Ui.Find<Button>(screen2, "_updateButton").PerformClick));
+            AssertColor(Color.Lime, DevicePixel(40, 0));
         }
 
         [Fact]
@@ -285,6 +275,12 @@ namespace ProfileTester.Tests
             Assert.Equal("Start", Ui.Find<Button>(first, "_startButton").Text);
             Assert.True(Ui.Find<TextBox>(first, "_numFramesTextBox").Enabled);
             Assert.True(workers[3].Running);
+
+            // No frame to play: the message names the box, and the worker stays stopped.
+            Ui.Find<TextBox>(first, "_numFramesTextBox").Text = "0";
+            Assert.Equal("# Frames must be a whole number of at least 1.", Ui.CloseMessageBox(Ui.Find<Button>(first, "_startButton").PerformClick));
+            Assert.False(workers[0].Running);
+            Assert.Equal("Start", Ui.Find<Button>(first, "_startButton").Text);
         }
 
         [Fact]

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -37,6 +39,30 @@ namespace ProfileTester.Tests
                 Application.DoEvents();
                 Thread.Sleep(5);
             }
+        }
+
+        /// <summary>
+        /// Runs the action, closes the message box that it shows and returns the box's text (null
+        /// when it shows none).
+        /// </summary>
+        public static string CloseMessageBox(Action action)
+        {
+            string message = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                Form messageBox = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.GetType().Name == "MessageBoxForm");
+                if (messageBox != null)
+                {
+                    timer.Stop();
+                    message = (string)messageBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(messageBox);
+                    messageBox.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
+            return message;
         }
 
         public static Bitmap Snapshot(Control control)
