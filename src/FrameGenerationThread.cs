@@ -103,28 +103,28 @@ namespace ProfileTester
 						startTimes.RemoveAt(0);
 					}
 
-					double z = postUpdateTime.Ticks - preUpdateTime.Ticks;
+					double elapsedTicks = postUpdateTime.Ticks - preUpdateTime.Ticks;
 					// There are 10,000 ticks per millisecond, so 25,000 ticks gives 2.5 ms.
-					frameRenderTime.Add(z / 10000);
+					frameRenderTime.Add(elapsedTicks / TimeSpan.TicksPerMillisecond);
 					if (frameRenderTime.Count > args.SampleSize)
 					{
 						frameRenderTime.RemoveAt(0);
 					}
 					// Calculate rendering frequency (hz)
-					z = startTimes[startTimes.Count-1] - startTimes[0];
+					elapsedTicks = startTimes[startTimes.Count-1] - startTimes[0];
 					// This gives intervals per second across the window. For example, 10 starts
 					// spanning 5,000,000 ticks hold 9 intervals and give 9 / 5e6 * 1e7 = 18 Hz. On the
 					// first frame both are zero, so this double division yields NaN rather than throwing.
-					double z1 = (startTimes.Count - 1) / z * 10000000;
+					double frameRate = (startTimes.Count - 1) / elapsedTicks * TimeSpan.TicksPerSecond;
 
-					double z2 = 0;
+					double latency = 0;
 					foreach (double d in frameRenderTime)
 					{
-						z2 += d;
+						latency += d;
 					}
-					z2 /= frameRenderTime.Count;
+					latency /= frameRenderTime.Count;
 
-					OnRenderingStatsUpdated(new RenderingStatsEventArgs(z1, z2));
+					OnRenderingStatsUpdated(new RenderingStatsEventArgs(frameRate, latency));
 
 					// Ping-pong order shows each end frame once per pass. With four frames the
 					// index runs 0,1,2,3,2,1,0,1,... and a single frame is played again and again.
