@@ -227,14 +227,14 @@ namespace ProfileTester
 			System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(width, height, pixelFormat);
 
 			// Every pixel gets independent 0-255 channels with full alpha.
-			System.Random r = new Random();
+			System.Random random = new Random();
 			for (int x = 0; x < bitmap.Width; x++)
 			{
 				for (int y = 0; y < bitmap.Height; y++)
 				{
-					int red = r.Next(256);
-					int green = r.Next(256);
-					int blue = r.Next(256);
+					int red = random.Next(256);
+					int green = random.Next(256);
+					int blue = random.Next(256);
 					System.Drawing.Color newColor = System.Drawing.Color.FromArgb(red, green, blue);
 					bitmap.SetPixel(x, y, newColor);
 				}
@@ -256,7 +256,6 @@ namespace ProfileTester
 			eventArgs.Height = height;
 			eventArgs.Width = width;
 			eventArgs.Rotation = rotation;
-			eventArgs.Stride = bitmapData.Stride;
 			eventArgs.ScreenClsid = screenClsid;
 
 			return eventArgs;
@@ -268,16 +267,16 @@ namespace ProfileTester
 			// This is the per-frame step for each channel. The loop stops at frameCount - 1, so
 			// the last frame falls one step short of endColor. For example, red from 0 to 100 over
 			// 4 frames gives 0, 25, 50, 75. A frameCount of 0 returns an empty list.
-			double r = ((double)endColor.R - (double)startColor.R) / (double)frameCount;
-			double g = ((double)endColor.G - (double)startColor.G) / (double)frameCount;
-			double b = ((double)endColor.B - (double)startColor.B) / (double)frameCount;
+			double redStep = ((double)endColor.R - startColor.R) / frameCount;
+			double greenStep = ((double)endColor.G - startColor.G) / frameCount;
+			double blueStep = ((double)endColor.B - startColor.B) / frameCount;
 			for (int i = 0; i < frameCount; i++)
 			{
 				// Convert.ToInt32 rounds to the nearest integer, with halves going to the even
 				// one.
-				int red = Convert.ToInt32((double)startColor.R + (r * i));
-				int green = Convert.ToInt32((double)startColor.G + (g * i));
-				int blue = Convert.ToInt32((double)startColor.B + (b * i));
+				int red = Convert.ToInt32(startColor.R + (redStep * i));
+				int green = Convert.ToInt32(startColor.G + (greenStep * i));
+				int blue = Convert.ToInt32(startColor.B + (blueStep * i));
 				System.Drawing.Color frameColor = System.Drawing.Color.FromArgb(red, green, blue);
 				list.Add(GenerateFrameArgs(width, height, pixelFormat, rotation, frameColor, screenClsid));
 			}
@@ -307,7 +306,6 @@ namespace ProfileTester
 			eventArgs.Height = height;
 			eventArgs.Width = width;
 			eventArgs.Rotation = rotation;
-			eventArgs.Stride = bitmapData.Stride;
 			eventArgs.ScreenClsid = screenClsid;
 
 			return eventArgs;
