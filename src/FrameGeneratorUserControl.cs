@@ -239,19 +239,18 @@ namespace ProfileTester
         }
 
         /// <summary>
-        /// Despite its name, the local "running" is true when no thread is streaming, meaning the
-        /// inputs are editable. It is false only while a frame generation thread is actively
-        /// running.
+        /// The local "stopped" is true when no thread is streaming, meaning the inputs are
+        /// editable. It is false only while a frame generation thread is actively running.
         /// </summary>
         void EnableControls()
         {
-            bool running = true;
+            bool stopped = true;
             if ((FrameGenerationThread != null) && (FrameGenerationThread.Running))
             {
-                running = false;
+                stopped = false;
             }
 
-            if (running)
+            if (stopped)
             {
                 _startButton.Text = "Start";
             }
@@ -264,21 +263,21 @@ namespace ProfileTester
                 _sampleSizeTextBox.Text = FrameGenerationThread.SampleSize.ToString();
             }
 
-            _widthTextBox.Enabled = running;
-            _heightTextBox.Enabled = running;
-            _rotationComboBox.Enabled = running;
+            _widthTextBox.Enabled = stopped;
+            _heightTextBox.Enabled = stopped;
+            _rotationComboBox.Enabled = stopped;
             
-            _singleFrameColorPictureBox.Enabled = running;
-            _updateButton.Enabled = running;
+            _singleFrameColorPictureBox.Enabled = stopped;
+            _updateButton.Enabled = stopped;
 
-            _color1PictureBox.Enabled = running;
-            _color2PictureBox.Enabled = running;            
-            _numFramesTextBox.Enabled = running;
-            _frameDelayTextBox.Enabled = running;
-            _sampleSizeTextBox.Enabled = running;
+            _color1PictureBox.Enabled = stopped;
+            _color2PictureBox.Enabled = stopped;            
+            _numFramesTextBox.Enabled = stopped;
+            _frameDelayTextBox.Enabled = stopped;
+            _sampleSizeTextBox.Enabled = stopped;
 
             // if starting, enable/disable color pickers
-            if (running)
+            if (stopped)
             {
                 _color1PictureBox.Enabled = _colorRadioButton.Checked;
                 _color2PictureBox.Enabled = _colorRadioButton.Checked;            
