@@ -18,7 +18,7 @@ namespace ProfileTester
         private FrameGeneratorForm _frameGeneratorForm;
         private IContainer components;
         private DeviceUserControl _deviceUserControl;
-        private MenuStrip menuStrip1;
+        private MenuStrip _mainMenuStrip;
         private ToolStripMenuItem _fileToolStripMenuItem;
         private ToolStripMenuItem _openToolStripMenuItem;
         private ToolStripSeparator toolStripMenuItem2;
@@ -30,7 +30,7 @@ namespace ProfileTester
         private ToolStripMenuItem _helpToolStripMenuItem;
         private ToolStripMenuItem _aboutProfileTesterToolStripMenuItem;
         private ToolStripMenuItem _selectToolStripMenuItem;
-        private ToolStripMenuItem _validteToolStripMenuItem;
+        private ToolStripMenuItem _validateToolStripMenuItem;
         private ToolStripMenuItem _frameGenerationToolStripMenuItem;
         private GroupBox _profileGroupBox;
         private Button _browseButton;
@@ -241,11 +241,11 @@ namespace ProfileTester
 
         private void InitializeComponent()
         {
-            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
+            this._mainMenuStrip = new System.Windows.Forms.MenuStrip();
             this._fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._selectToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this._validteToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this._validateToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripSeparator();
             this._exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this._viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -265,28 +265,28 @@ namespace ProfileTester
             this._fromLibraryRadioButton = new System.Windows.Forms.RadioButton();
             this._deviceUserControl = new DeviceRendering.DeviceUserControl();
             this._turnScreensOffToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuStrip1.SuspendLayout();
+            this._mainMenuStrip.SuspendLayout();
             this._profileGroupBox.SuspendLayout();
             this.SuspendLayout();
             // 
-            // menuStrip1
+            // _mainMenuStrip
             // 
-            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this._mainMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this._fileToolStripMenuItem,
             this._viewToolStripMenuItem,
             this._helpToolStripMenuItem});
-            this.menuStrip1.Location = new System.Drawing.Point(0, 0);
-            this.menuStrip1.Name = "menuStrip1";
-            this.menuStrip1.Size = new System.Drawing.Size(368, 24);
-            this.menuStrip1.TabIndex = 1;
-            this.menuStrip1.Text = "_mainMenuStrip";
+            this._mainMenuStrip.Location = new System.Drawing.Point(0, 0);
+            this._mainMenuStrip.Name = "_mainMenuStrip";
+            this._mainMenuStrip.Size = new System.Drawing.Size(368, 24);
+            this._mainMenuStrip.TabIndex = 1;
+            this._mainMenuStrip.Text = "_mainMenuStrip";
             // 
             // _fileToolStripMenuItem
             // 
             this._fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this._selectToolStripMenuItem,
             this._openToolStripMenuItem,
-            this._validteToolStripMenuItem,
+            this._validateToolStripMenuItem,
             this.toolStripMenuItem2,
             this._exitToolStripMenuItem});
             this._fileToolStripMenuItem.Name = "_fileToolStripMenuItem";
@@ -305,11 +305,11 @@ namespace ProfileTester
             this._openToolStripMenuItem.Size = new System.Drawing.Size(116, 22);
             this._openToolStripMenuItem.Text = "&Open...";
             // 
-            // _validteToolStripMenuItem
+            // _validateToolStripMenuItem
             // 
-            this._validteToolStripMenuItem.Name = "_validteToolStripMenuItem";
-            this._validteToolStripMenuItem.Size = new System.Drawing.Size(116, 22);
-            this._validteToolStripMenuItem.Text = "&Validate";
+            this._validateToolStripMenuItem.Name = "_validateToolStripMenuItem";
+            this._validateToolStripMenuItem.Size = new System.Drawing.Size(116, 22);
+            this._validateToolStripMenuItem.Text = "&Validate";
             // 
             // toolStripMenuItem2
             // 
@@ -484,13 +484,13 @@ namespace ProfileTester
             this.ClientSize = new System.Drawing.Size(368, 596);
             this.Controls.Add(this._profileGroupBox);
             this.Controls.Add(this._deviceUserControl);
-            this.Controls.Add(this.menuStrip1);
-            this.MainMenuStrip = this.menuStrip1;
+            this.Controls.Add(this._mainMenuStrip);
+            this.MainMenuStrip = this._mainMenuStrip;
             this.Name = "MainForm";
             this.Text = "Device Profile Tester";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainFormFormClosing);
-            this.menuStrip1.ResumeLayout(false);
-            this.menuStrip1.PerformLayout();
+            this._mainMenuStrip.ResumeLayout(false);
+            this._mainMenuStrip.PerformLayout();
             this._profileGroupBox.ResumeLayout(false);
             this._profileGroupBox.PerformLayout();
             this.ResumeLayout(false);
